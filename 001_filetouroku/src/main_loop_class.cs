@@ -565,10 +565,10 @@ namespace file_touroku
             int vod_sec = 0;
             try
             {
-                reg_chu_st_class reg_chu_st = new reg_chu_st_class(_Form1);
-                string sron_min = reg_chu_st.reg_chu_kan_st(time_st, @"([0-9]+):[0-9]+:[0-9]+");
-                string vod_mins = reg_chu_st.reg_chu_kan_st(time_st, @"[0-9]+:([0-9]+):[0-9]+");
-                string vode_secs = reg_chu_st.reg_chu_kan_st(time_st, @"[0-9]+:[0-9]+:([0-9]+)");
+                panda_music_player.reg_chu_st_class reg_chu_st = new panda_music_player.reg_chu_st_class();
+                string sron_min = reg_chu_st.reg_chu_kan(time_st, @"([0-9]+):[0-9]+:[0-9]+", "");
+                string vod_mins = reg_chu_st.reg_chu_kan(time_st, @"[0-9]+:([0-9]+):[0-9]+", "");
+                string vode_secs = reg_chu_st.reg_chu_kan(time_st, @"[0-9]+:[0-9]+:([0-9]+)", "");
                 vod_time = int.Parse(sron_min);
                 if (sron_min.Equals("00"))
                 {
@@ -718,7 +718,7 @@ namespace file_touroku
                                     string fileName = Path.GetFileName(file_path_type);
 
                                     System.OperatingSystem os = System.Environment.OSVersion; //OS情報を取得
-                                    dynamic shell = Activator.CreateInstance(Type.GetTypeFromProgID("Shell.Application"));
+                                    dynamic shell = Microsoft.VisualBasic.Interaction.CreateObject("Shell.Application");
                                     shell.Windows();
                                     Shell32.Folder folder = shell.NameSpace(filePath);//親ディレクトリを取得
                                     Shell32.FolderItem file = folder.ParseName(fileName);// ファイル名で検索する
@@ -1142,6 +1142,7 @@ namespace file_touroku
                         img_st = Path.GetDirectoryName(movie_st);
                         img_st = img_st.Replace(":" + @"\", "_");
                         img_st = img_st.Replace(@"\", "_");
+                        img_st = img_st.Replace("/", "_");
                         img_st = img_st + ".jpg";
                         img_st = @"./img/" + img_st;
                         if (img != null)
