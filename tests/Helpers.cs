@@ -29,7 +29,7 @@ namespace tests
             Environment.CurrentDirectory = dir;
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Environment.CurrentDirectory = old_dir;
             try { Directory.Delete(dir, true); } catch (IOException) { }

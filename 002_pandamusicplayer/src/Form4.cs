@@ -62,7 +62,7 @@ namespace panda_music_player
 
                 // The shell is created by ProgID and called late-bound. GetDetailsOf returns each
                 // column as the display text Explorer would show, not as typed values.
-                dynamic Shell = Activator.CreateInstance(Type.GetTypeFromProgID("Shell.Application"));
+                dynamic Shell = Microsoft.VisualBasic.Interaction.CreateObject("Shell.Application");
                 Shell.Windows();
                 Shell32.Folder objFolder = Shell.NameSpace(path);
                 Shell32.FolderItem File = objFolder.ParseName(name);

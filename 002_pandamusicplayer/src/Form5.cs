@@ -45,6 +45,9 @@ namespace panda_music_player
             list_view_su = 50;
             list_view_close = 0;
             table_click_type = 0;
+            //親のサイズ変更に合わせる
+            _Form1.SizeChanged += new EventHandler(Form1_SizeChanged);
+            FormClosed += delegate { _Form1.SizeChanged -= new EventHandler(Form1_SizeChanged); };
 
         }
 
@@ -821,6 +824,37 @@ namespace panda_music_player
             Invoke(new anime_del(anime_invoke));
             Invoke(new listup_del(list_end));
         }
+        //#######track
+        private void track_img_get()
+        {
+            if (_Form1.track_lists == null)
+            {
+                Invoke(new anime_del(anime_invoke));
+                return;
+            }
+            int i = 0;
+            int begin_int = get_page * list_view_su;
+            int end = 0;
+            Invoke(new listup_del(list_Begin));
+            foreach (string movie_st in _Form1.track_lists)
+            {
+                i++;
+                if (begin_int <= i)
+                {
+                    if (begin_int < i)
+                    {
+                        end++;
+                        if (end > list_view_su)
+                        {
+                            break;
+                        }
+                    }
+                    img_get(movie_st);
+                }
+            }
+            Invoke(new listup_del(list_end));
+            Invoke(new anime_del(anime_invoke));
+        }
         //#######history
         private void history_img_get()
         {
@@ -944,7 +978,7 @@ namespace panda_music_player
 
         /// <summary>
         /// Clears the view on the UI thread, then starts one worker for the current
-        /// _Form1.lists_type: 0 folder, 1 DB, 2 search, 3 history, 4 ranking. The view settings
+        /// _Form1.lists_type: 0 folder, 1 DB, 2 search, 3 history, 4 ranking, 5 track. The view settings
         /// below run right after Start, while the worker may already be adding tiles.
         /// </summary>
         private void list_page_get()
@@ -978,6 +1012,11 @@ namespace panda_music_player
             if (_Form1.lists_type == 4)
             {
                 th1 = new System.Threading.Thread(new System.Threading.ThreadStart(ranking_img_get));
+                th1.Start();
+            }
+            if (_Form1.lists_type == 5)
+            {
+                th1 = new System.Threading.Thread(new System.Threading.ThreadStart(track_img_get));
                 th1.Start();
             }
 

@@ -189,7 +189,7 @@ namespace panda_music_player
                 string one_moviepath = Path.GetDirectoryName(_Form1.current_movie_path);
                 string fname = Path.GetFileName(_Form1.current_movie_path);
                 OperatingSystem os = Environment.OSVersion;
-                dynamic shell = Activator.CreateInstance(Type.GetTypeFromProgID("Shell.Application"));
+                dynamic shell = Microsoft.VisualBasic.Interaction.CreateObject("Shell.Application");
                 shell.Windows();
 
                 Folder folder = shell.NameSpace(one_moviepath);
@@ -272,6 +272,7 @@ namespace panda_music_player
                         // one saved cover.
                         savejpg_path = savejpg_path.Replace(":\\", "_");
                         savejpg_path = savejpg_path.Replace("\\", "_");
+                        savejpg_path = savejpg_path.Replace("/", "_");
                         savejpg_path = savejpg_path + ".jpg";
                         savejpg_path = "./img/" + savejpg_path;
                         // An existing file is never overwritten. The first track in the folder
@@ -297,6 +298,7 @@ namespace panda_music_player
                 savejpg_path = Path.GetDirectoryName(_Form1.current_movie_path);
                 savejpg_path = savejpg_path.Replace(":\\", "_");
                 savejpg_path = savejpg_path.Replace("\\", "_");
+                savejpg_path = savejpg_path.Replace("/", "_");
                 savejpg_path = savejpg_path + ".jpg";
                 savejpg_path = "./img/" + savejpg_path;
                 if (File.Exists(savejpg_path))
