@@ -62,6 +62,8 @@ namespace tests
             Assert.Equal(2001L, album["year"]);
             Assert.Equal("Ann", Rows("artist.db", "SELECT * FROM artist").Single()["artist_name"]);
             Assert.Contains(Album("a"), File.ReadAllLines("folder.txt"));
+            Assert.Equal(2, Field<ProgressBar>(form, "progressBar1").Value);
+            Assert.False(Field<PictureBox>(form, "pictureBox1").Visible);
             Assert.Contains("終わりました。", Log);
         }
 

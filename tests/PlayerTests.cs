@@ -102,6 +102,26 @@ namespace tests
         }
 
         [Fact]
+        public void Command_line_file_is_played_by_the_single_instance()
+        {
+            Func<string, Process> start = path => Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "panda音楽プレイヤー.exe") + "\" \"" + path + "\"") { UseShellExecute = false });
+            Func<string, long> count = path => (long)Rows("path.db", "SELECT count FROM path WHERE path = '" + path + "'").Single()["count"];
+            Process first = start(one);
+            try
+            {
+                Pump(() => count(one) == 1, 60);
+                Process second = start(three);
+                Assert.True(second.WaitForExit(60000));
+                Pump(() => count(three) == 1, 60);
+                Assert.False(first.HasExited);
+            }
+            finally
+            {
+                first.Kill();
+            }
+        }
+
+        [Fact]
         public void Thumbnail_lists_show_db_folder_ranking_history_search_and_tracks()
         {
             //履歴は日時の文字列順なので、登録と別の秒に再生する

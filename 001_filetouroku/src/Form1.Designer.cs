@@ -148,7 +148,7 @@ namespace file_touroku
             this.radioButton6.Checked = true;
             this.radioButton6.Location = new System.Drawing.Point(6, 18);
             this.radioButton6.Name = "radioButton6";
-            this.radioButton6.Size = new System.Drawing.Size(180, 16);
+            this.radioButton6.Size = new System.Drawing.Size(140, 16);
             this.radioButton6.Text = "GetFiles";
             this.radioButton6.UseVisualStyleBackColor = true;
             // 
@@ -157,7 +157,7 @@ namespace file_touroku
             this.radioButton4.AutoSize = true;
             this.radioButton4.Location = new System.Drawing.Point(6, 40);
             this.radioButton4.Name = "radioButton4";
-            this.radioButton4.Size = new System.Drawing.Size(180, 16);
+            this.radioButton4.Size = new System.Drawing.Size(140, 16);
             this.radioButton4.Text = "EnumerateFiles";
             this.radioButton4.UseVisualStyleBackColor = true;
             // 
@@ -166,7 +166,7 @@ namespace file_touroku
             this.radioButton5.AutoSize = true;
             this.radioButton5.Location = new System.Drawing.Point(6, 62);
             this.radioButton5.Name = "radioButton5";
-            this.radioButton5.Size = new System.Drawing.Size(180, 16);
+            this.radioButton5.Size = new System.Drawing.Size(140, 16);
             this.radioButton5.Text = "cmd";
             this.radioButton5.UseVisualStyleBackColor = true;
             // 
@@ -176,7 +176,7 @@ namespace file_touroku
             this.radioButton9.Checked = true;
             this.radioButton9.Location = new System.Drawing.Point(6, 18);
             this.radioButton9.Name = "radioButton9";
-            this.radioButton9.Size = new System.Drawing.Size(180, 16);
+            this.radioButton9.Size = new System.Drawing.Size(140, 16);
             this.radioButton9.Text = "シングル";
             this.radioButton9.UseVisualStyleBackColor = true;
             // 
@@ -185,7 +185,7 @@ namespace file_touroku
             this.radioButton8.AutoSize = true;
             this.radioButton8.Location = new System.Drawing.Point(6, 40);
             this.radioButton8.Name = "radioButton8";
-            this.radioButton8.Size = new System.Drawing.Size(180, 16);
+            this.radioButton8.Size = new System.Drawing.Size(140, 16);
             this.radioButton8.Text = "バッチ";
             this.radioButton8.UseVisualStyleBackColor = true;
             // 
@@ -194,7 +194,7 @@ namespace file_touroku
             this.radioButton7.AutoSize = true;
             this.radioButton7.Location = new System.Drawing.Point(6, 62);
             this.radioButton7.Name = "radioButton7";
-            this.radioButton7.Size = new System.Drawing.Size(180, 16);
+            this.radioButton7.Size = new System.Drawing.Size(140, 16);
             this.radioButton7.Text = "MFT";
             this.radioButton7.UseVisualStyleBackColor = true;
             // 
