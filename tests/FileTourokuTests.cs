@@ -140,14 +140,16 @@ namespace tests
         public void Stop_ends_the_run_at_the_next_file()
         {
             for (uint i = 1; i <= 5; i++) Wav(Album("h/0" + i + ".wav"), "H" + i, "Hotel", "Hu", i, 2010, "Pop");
-            Field<ComboBox>(form, "comboBox1").Text = Album("h");
-            Field<Button>(form, "button1").PerformClick();
-            Pump(() => Log.Contains("を取得します"));
-            Field<Button>(form, "button2").PerformClick();
-            Pump(() => !Running);
+            //一覧を取得した時点で押す
+            Field<TextBox>(form, "textBox2").TextChanged += delegate
+            {
+                if (Log.Contains("を取得します")) Field<Button>(form, "button2").PerformClick();
+            };
+            Start(Album("h"));
 
-            Assert.True(Rows("path.db", "SELECT * FROM path").Count < 5);
+            Assert.Empty(Rows("path.db", "SELECT * FROM path"));
             Assert.False(form.stop_flag);
+            Assert.Contains("終わりました。", Log);
         }
 
         [Fact]
