@@ -37,6 +37,24 @@ namespace Shell32
     class ShellFolderItem : FolderItem
     {
         public string Path { get; set; }
+
+        private TagLib.File file;
+
+        /// <summary>
+        /// The file's tags and properties, read once for all the columns asked of this item.
+        /// </summary>
+        public TagLib.File Tags
+        {
+            get
+            {
+                if (file == null)
+                {
+                    file = TagLib.File.Create(Path);
+                    file.Dispose();
+                }
+                return file;
+            }
+        }
     }
 
     class ShellFolder : Folder
@@ -56,24 +74,21 @@ namespace Shell32
 
         public string GetDetailsOf(object vItem, int iColumn)
         {
-            FolderItem item = vItem as FolderItem;
+            ShellFolderItem item = vItem as ShellFolderItem;
             if (item == null)
             {
                 return "";
             }
             bool vista = Environment.OSVersion.Version.Major >= 6;
-            using (TagLib.File file = TagLib.File.Create(item.Path))
-            {
-                TagLib.Tag tag = file.Tag;
-                if (iColumn == (vista ? 13 : 16)) return tag.JoinedPerformers ?? "";
-                if (iColumn == (vista ? 14 : 17)) return tag.Album ?? "";
-                if (iColumn == (vista ? 21 : 10)) return tag.Title ?? "";
-                if (iColumn == (vista ? 15 : 18)) return tag.Year == 0 ? "" : tag.Year.ToString();
-                if (iColumn == (vista ? 16 : 20)) return tag.JoinedGenres ?? "";
-                if (iColumn == (vista ? 26 : 19)) return tag.Track == 0 ? "" : tag.Track.ToString();
-                if (iColumn == (vista ? 28 : 22)) return file.Properties.AudioBitrate + "kbps";
-                if (iColumn == 27) return file.Properties.Duration.ToString(@"hh\:mm\:ss");
-            }
+            TagLib.Tag tag = item.Tags.Tag;
+            if (iColumn == (vista ? 13 : 16)) return tag.JoinedPerformers ?? "";
+            if (iColumn == (vista ? 14 : 17)) return tag.Album ?? "";
+            if (iColumn == (vista ? 21 : 10)) return tag.Title ?? "";
+            if (iColumn == (vista ? 15 : 18)) return tag.Year == 0 ? "" : tag.Year.ToString();
+            if (iColumn == (vista ? 16 : 20)) return tag.JoinedGenres ?? "";
+            if (iColumn == (vista ? 26 : 19)) return tag.Track == 0 ? "" : tag.Track.ToString();
+            if (iColumn == (vista ? 28 : 22)) return item.Tags.Properties.AudioBitrate + "kbps";
+            if (iColumn == 27) return item.Tags.Properties.Duration.ToString(@"hh\:mm\:ss");
             return "";
         }
     }
