@@ -147,7 +147,7 @@ namespace tests
         {
             var form5 = Open<Form5>(Keys.X);
             Tiles(form5);
-            typeof(Form5).GetField("list_view_su", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form5, 1);
+            SetField(form5, "list_view_su", 1);
             Menu(form5, "dBToolStripMenuItem");
             Assert.Single(Tiles(form5));
             Assert.Equal(3, Field<TrackBar>(form5, "trackBar1").Maximum);
@@ -210,14 +210,13 @@ namespace tests
         {
             var form5 = Open<Form5>(Keys.X);
             Tiles(form5);
-            var set = (Action<string, int>)((name, value) => typeof(Form5).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form5, value));
-            set("delete_mes", 0);
-            set("delete_disable", 1);
+            SetField(form5, "delete_mes", 0);
+            SetField(form5, "delete_disable", 1);
             Select(form5, one);
             Call(form5, "選択中の動画を削除ToolStripMenuItem_Click_1", form5, EventArgs.Empty);
             Assert.True(File.Exists(one));
 
-            set("delete_disable", 0);
+            SetField(form5, "delete_disable", 0);
             Call(form5, "選択中の動画を削除ToolStripMenuItem_Click_1", form5, EventArgs.Empty);
             Assert.False(File.Exists(one));
 
