@@ -248,7 +248,10 @@ namespace tests
             Assert.Equal("1.5 MB", Form4.GetFormatSizeString(1536 * 1024));
             Assert.Equal(8, Field<PictureBox>(form4, "pictureBox1").Image.Width);
             Assert.Equal(0, Field<TrackBar>(form4, "trackBar1").Maximum);
-            Call(form4, "Form4_KeyDown", form4, new KeyEventArgs(Keys.V));
+            var slider = Field<TrackBar>(form4, "trackBar1");
+            Assert.True(slider.Focused);
+            //WM_KEYDOWN for V, delivered to the focused slider
+            Call(slider, "WndProc", Message.Create(slider.Handle, 0x100, (IntPtr)Keys.V, IntPtr.Zero));
             Assert.True(form4.IsDisposed);
         }
 
