@@ -42,14 +42,14 @@ namespace tests
         {
             form.checkBox1.Checked = true;
             form.checkBox2.Checked = true;
-            Wav(Album("a/01.wav"), "One", "Alpha", "Ann", 1, 2001, "Rock", picture: true);
-            Wav(Album("a/02.wav"), "Two", "Alpha", "Ann", 2, 2001, "Rock");
+            Wav(Album("a/01.wav"), "One", "Alpha's", "Ann", 1, 2001, "Rock", picture: true);
+            Wav(Album("a/02.wav"), "Two", "Alpha's", "Ann", 2, 2001, "Rock");
             Start(Album("a"));
 
             var rows = Rows("path.db", "SELECT * FROM path ORDER BY track");
             Assert.Equal(new[] { "One", "Two" }, rows.Select(r => (string)r["title"]));
             Assert.Equal(Album("a/01.wav"), rows[0]["path"]);
-            Assert.Equal("Alpha", rows[0]["album"]);
+            Assert.Equal("Alpha's", rows[0]["album"]);
             Assert.Equal("Ann", rows[0]["artist"]);
             Assert.Equal("Rock", rows[0]["genre"]);
             Assert.Equal(2001L, rows[0]["year"]);
@@ -65,6 +65,12 @@ namespace tests
             Assert.Equal(2, Field<ProgressBar>(form, "progressBar1").Value);
             Assert.False(Field<PictureBox>(form, "pictureBox1").Visible);
             Assert.Contains("終わりました。", Log);
+
+            //アルバム名の無いディスクのフォルダと、読めないファイル
+            Wav(Album("k/Disc 1/01.wav"), "K1", "", "Kim", 1, 2001, "Rock");
+            File.WriteAllBytes(Album("k/Disc 1/00.wav"), new byte[2000]);
+            Start(Album("k/Disc 1"));
+            Assert.Equal("k", Rows("path.db", "SELECT * FROM path WHERE title = 'K1'").Single()["album"]);
         }
 
         [Fact]
@@ -150,6 +156,17 @@ namespace tests
             Assert.Empty(Rows("path.db", "SELECT * FROM path"));
             Assert.False(form.stop_flag);
             Assert.Contains("終わりました。", Log);
+
+            //登録の途中で押すと、それまでの分は残る
+            File.WriteAllBytes(Album("h/00.wav"), new byte[10]);
+            Field<TextBox>(form, "textBox2").Clear();
+            Field<TextBox>(form, "textBox2").TextChanged += delegate
+            {
+                if (Log.Contains("スルーします")) Field<Button>(form, "button2").PerformClick();
+            };
+            Drop(new[] { Album("h/01.wav"), Album("h/00.wav"), Album("h/02.wav") });
+            Pump(() => !Running);
+            Assert.Equal("H1", Rows("path.db", "SELECT * FROM path").Single()["title"]);
         }
 
         [Fact]

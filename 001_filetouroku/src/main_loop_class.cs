@@ -645,22 +645,9 @@ namespace file_touroku
                                 _Form1.Invoke(new del_mes(_Form1.mes1_kansu), downloadsDbFile + "が無いです。", 2);
                                 continue;
                             }
-                            //中断
+                            //中断（登録済みの分は下で確定して接続を切る）
                             if (_Form1.stop_flag == false)
                             {
-                                if (downloadsConn != null)
-                                {
-                                    try
-                                    {
-                                        // 接続を切る
-                                        downloadsConn.Close();
-                                    }
-                                    catch (Exception err)
-                                    {
-                                        _Form1.Invoke(new del_mes(_Form1.mes1_kansu), err.Message + err.StackTrace, 2);
-                                    }
-                                    break;
-                                }
                                 break;
                             }
                             string file_path_type = value.Trim();
@@ -856,7 +843,7 @@ namespace file_touroku
                                         try
                                         {
                                             //さらに一つ前のディレクトリ
-                                            path_tmp = Regex.Replace(path_check, @".*\\(.*)\\.*\\", "");
+                                            path_tmp = Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(file_path_type)));
                                             album_name = path_tmp;
                                         }
                                         catch (Exception err)
@@ -872,14 +859,14 @@ namespace file_touroku
                                     try
                                     {
                                         string path_check = Regex.Replace(Path.GetDirectoryName(file_path_type), @".*\\", "");
-                                        path_tmp = path_check;
-                                        path_tmp = Regex.Replace(path_tmp, @".*\\(.*)\\.*\\", "");
-                                        artist_name = path_tmp;
+                                        path_tmp = Path.GetDirectoryName(file_path_type);
+                                        path_tmp = Path.GetDirectoryName(path_tmp) ?? "";
+                                        artist_name = Path.GetFileName(path_tmp);
                                         if (Regex.IsMatch(path_check, @"(disc|disk|CD|cd)(\s+|)[0-9Ⅰ-Ⅸ]+", RegexOptions.IgnoreCase))
                                         {
                                             //さらに上位フォルダ
-                                            path_tmp = Regex.Replace(path_tmp, @".*\\(.*)\\.*\\", "");
-                                            artist_name = path_tmp;
+                                            path_tmp = Path.GetDirectoryName(path_tmp) ?? "";
+                                            artist_name = Path.GetFileName(path_tmp);
                                         }
                                     }
                                     catch (Exception err)
@@ -938,7 +925,8 @@ namespace file_touroku
                                 }
                                 catch (Exception err)
                                 {
-                                    Console.WriteLine(err.Message + err.StackTrace);
+                                    _Form1.Invoke(new del_mes(_Form1.mes1_kansu), err.Message + err.StackTrace, 2);
+                                    continue;
                                 }
                                 if (album_array_list.Contains(album_name) == false)
                                 {
@@ -1009,7 +997,7 @@ namespace file_touroku
                             string year = "0";
                             string junle_name = "";
                             string path_page = "";
-                            foreach (DataRow rows in album_table.Select("album_name='" + value + "'"))//抽出
+                            foreach (DataRow rows in album_table.Select("album_name='" + value.Replace("'", "''") + "'"))//抽出
                             {
                                 try
                                 {
@@ -1128,8 +1116,15 @@ namespace file_touroku
             MemoryStream ms = null;
             if (File.Exists(movie_st) == true)
             {
-                tagFile = TagLib.File.Create(movie_st);
-                if (tagFile.Tag.Pictures.Length > 0)
+                try
+                {
+                    tagFile = TagLib.File.Create(movie_st);
+                }
+                catch (Exception err)
+                {
+                    System.Console.WriteLine(err.Message + err.StackTrace);
+                }
+                if (tagFile != null && tagFile.Tag.Pictures.Length > 0)
                 {
                     //画像を読込
                     try
