@@ -160,6 +160,20 @@ namespace tests
             Assert.Single(page);
             Assert.Single(other);
             Assert.NotEqual(page[0], other[0]);
+            Field<TextBox>(form5, "textBox1").Text = "";
+            Field<Button>(form5, "button1").PerformClick();
+            Assert.Equal(other, Tiles(form5));
+
+            //読み込み中にページを変えても、前のページのタイルは混ざらない
+            Call(form5, "trackBar1_Scroll", form5, EventArgs.Empty);
+            Field<TrackBar>(form5, "trackBar1").Value = 2;
+            Call(form5, "trackBar1_Scroll", form5, EventArgs.Empty);
+            Assert.Single(Tiles(form5));
+
+            Menu(form5, "アルバムToolStripMenuItem");
+            Field<TrackBar>(form5, "trackBar1").Value = 0;
+            Call(form5, "trackBar1_Scroll", form5, EventArgs.Empty);
+            Assert.Equal(new[] { "Alpha" }, Tiles(form5));
         }
 
         [Fact]
@@ -180,6 +194,11 @@ namespace tests
             Menu(form5, "年代ToolStripMenuItem");
             Assert.Equal(new[] { "1999", "2001" }, Tiles(form5));
             Select(form5, "2001");
+            Assert.Equal(new[] { "Alpha" }, Tiles(form5));
+            Menu(form5, "年代ToolStripMenuItem");
+            Field<TextBox>(form5, "textBox2").Text = "2001";
+            Field<Button>(form5, "button2").PerformClick();
+            Select(form5, "Ann");
             Assert.Equal(new[] { "Alpha" }, Tiles(form5));
 
             Menu(form5, "アーチストToolStripMenuItem");
@@ -277,6 +296,10 @@ namespace tests
             Assert.Equal(FormBorderStyle.None, form8.FormBorderStyle);
             Call(form8, "pictureBox1_KeyDown", form8, new KeyEventArgs(Keys.U));
             Assert.True(form8.IsDisposed);
+
+            File.WriteAllBytes(Path.Combine(dir, "m/beta/cover.jpeg"), Jpeg(20, 10));
+            player.current_movie_path = three;
+            Assert.EndsWith("cover.jpeg", Field<PictureBox>(Open<Form8>(Keys.U), "pictureBox1").ImageLocation);
         }
     }
 }

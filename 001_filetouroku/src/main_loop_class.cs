@@ -910,7 +910,7 @@ namespace file_touroku
                                     "INSERT INTO path(path,time,date,count,title,album,artist,track,genre,year,img,bitrate) VALUES(" +
                                         "'" + file_path_type + "'," +
                                         time_sec + "," +
-                                        "'" + update_x.ToString() + "'," +
+                                        "'" + update_x.ToString("yyyy/MM/dd HH:mm:ss") + "'," +
                                         "0" + "," +
                                         "'" + aad1_false + "'," +
                                         "'" + album_name + "'," +

@@ -102,7 +102,11 @@ namespace panda_music_player
             Bitmap bmp;
             using (var imageStream2 = new MemoryStream(Image_Bytes))
             {
-                bmp = new Bitmap(imageStream2);
+                // 複製してストリームを閉じても使えるようにする
+                using (Bitmap bmp_stream = new Bitmap(imageStream2))
+                {
+                    bmp = new Bitmap(bmp_stream);
+                }
                 imageStream2.Close(); // ストリームを閉じる
 
             } // ストリームリソースを開放する

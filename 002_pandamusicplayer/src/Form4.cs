@@ -152,7 +152,19 @@ namespace panda_music_player
                         // cleared instead of decoding empty data.
                         if (ms.Length > 0)
                         {
-                            objImage = System.Drawing.Image.FromStream(ms);
+                            // The picture is copied, so it stays usable after the stream is
+                            // closed. Data that cannot be decoded leaves objImage null.
+                            try
+                            {
+                                using (Image stream_image = System.Drawing.Image.FromStream(ms))
+                                {
+                                    objImage = new Bitmap(stream_image);
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                Console.WriteLine(ex.Message, 2);
+                            }
                         }
                         ms.Close();
                         this.pictureBox1.Image = objImage;

@@ -47,7 +47,7 @@ namespace panda_music_player
             table_click_type = 0;
             //親のサイズ変更に合わせる
             _Form1.SizeChanged += new EventHandler(Form1_SizeChanged);
-            FormClosed += delegate { _Form1.SizeChanged -= new EventHandler(Form1_SizeChanged); };
+            FormClosed += delegate { _Form1.SizeChanged -= new EventHandler(Form1_SizeChanged); th1_stop(); };
 
         }
 
@@ -274,6 +274,8 @@ namespace panda_music_player
         }
         private void year_kensaku_list_get(string year)
         {
+            // Artist tiles; type 2 makes a click open that artist's albums.
+            table_click_type = 2;
             int su = get_page * list_view_su;
             if (File.Exists("album.db"))
             {
@@ -741,6 +743,11 @@ namespace panda_music_player
         /// </summary>
         private void img_get(string movie_st)
         {
+            // A worker replaced by a newer page adds no more tiles.
+            if (th1 != System.Threading.Thread.CurrentThread)
+            {
+                return;
+            }
             System.Drawing.Image img = null;
             sql_class sql = new sql_class();
             string img_path = sql.db_img_get(movie_st);
@@ -772,13 +779,13 @@ namespace panda_music_player
             int begin_int = get_page * list_view_su;
             int end = 0;
             Invoke(new listup_del(list_Begin));
-            // i is the 1-based position in the list. An item is shown once i reaches begin_int,
-            // and end counts only items past begin_int, breaking after list_view_su of them. For
-            // page 0 at 50 per page, items 1 to 50 are shown and the loop breaks at item 51.
+            // i is the 1-based position in the list. An item is shown once i passes begin_int,
+            // and end counts the shown items, breaking after list_view_su of them. For page 0 at
+            // 50 per page, items 1 to 50 are shown and the loop breaks at item 51.
             foreach (string movie_st in _Form1.ranking_movie_lists)
             {
                 i++;
-                if (begin_int <= i)
+                if (begin_int < i)
                 {
                     if (begin_int < i)
                     {
@@ -808,7 +815,7 @@ namespace panda_music_player
             foreach (string movie_st in _Form1.kensaku_movie_lists)
             {
                 i++;
-                if (begin_int <= i)
+                if (begin_int < i)
                 {
                     if (begin_int < i)
                     {
@@ -839,7 +846,7 @@ namespace panda_music_player
             foreach (string movie_st in _Form1.track_lists)
             {
                 i++;
-                if (begin_int <= i)
+                if (begin_int < i)
                 {
                     if (begin_int < i)
                     {
@@ -870,7 +877,7 @@ namespace panda_music_player
             foreach (string movie_st in _Form1.history_movie_lists)
             {
                 i++;
-                if (begin_int <= i)
+                if (begin_int < i)
                 {
                     if (begin_int < i)
                     {
@@ -971,6 +978,20 @@ namespace panda_music_player
 
 
 
+        /// <summary>
+        /// Lets the worker of the previous page run out without adding tiles, so none of them mix
+        /// into the next page and it calls no Invoke after the window is closed.
+        /// </summary>
+        private void th1_stop()
+        {
+            System.Threading.Thread old_th = th1;
+            th1 = null;
+            while (old_th != null && old_th.IsAlive)
+            {
+                Application.DoEvents();
+            }
+        }
+
         private delegate void list_del(string del1, string del2);
         private delegate void listup_del();
         private delegate void img_del(string del1, System.Drawing.Image img);
@@ -986,8 +1007,11 @@ namespace panda_music_player
             // Busy indicator; each worker hides it through anime_invoke on every exit, including
             // the null-list return.
             pictureBox1.Visible = true;
+            th1_stop();
             imageList1.Images.Clear();
             listView1.Items.Clear();
+            // Every worker below makes track tiles, so a click plays the track.
+            table_click_type = 0;
 
             if (_Form1.lists_type == 0)
             {
@@ -1245,18 +1269,22 @@ namespace panda_music_player
             textBox1.Text = trackBar1.Value.ToString();
             textBox1.Text = trackBar1.Value.ToString();
             get_page = trackBar1.Value;
-            list_page_get();
+            // Pages the list that is shown, as the jump button does.
+            button1_Click(sender, e);
         }
         /// <summary>
-        /// Jumps to the page typed in textBox1. int.Parse throws on a non-number, and nothing here
-        /// catches it. Track mode pages on a worker, while album, artist and year modes reload on
-        /// the UI thread.
+        /// Jumps to the page typed in textBox1. A non-number leaves the list as it is. Track mode
+        /// pages on a worker, while album, artist and year modes reload on the UI thread.
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
+            int aaa;
+            if (!int.TryParse(textBox1.Text, out aaa))
+            {
+                return;
+            }
             imageList1.Images.Clear();
             listView1.Items.Clear();
-            int aaa = int.Parse(textBox1.Text);
             get_page = aaa;
             if (table_click_type == 0)
             {

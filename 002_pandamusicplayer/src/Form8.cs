@@ -58,7 +58,7 @@ namespace panda_music_player
             }
             if (File.Exists(jpg))
             {
-                if (Regex.IsMatch(jpg, ".(jpg|png)", RegexOptions.IgnoreCase))
+                if (Regex.IsMatch(jpg, ".(jpg|jpeg|png)", RegexOptions.IgnoreCase))
                 {
                     try
                     {
@@ -107,7 +107,7 @@ namespace panda_music_player
             }
             if (File.Exists(jpg))
             {
-                if (Regex.IsMatch(jpg, ".(jpg|png)", RegexOptions.IgnoreCase))
+                if (Regex.IsMatch(jpg, ".(jpg|jpeg|png)", RegexOptions.IgnoreCase))
                 {
                     try
                     {
@@ -261,7 +261,19 @@ namespace panda_music_player
                     // Zero-length picture data leaves image null, so nothing is saved.
                     if (ms.Length > 0)
                     {
-                        image = System.Drawing.Image.FromStream(ms);
+                        // The picture is copied, so it stays usable after the stream is closed.
+                        // Data that cannot be decoded leaves image null.
+                        try
+                        {
+                            using (System.Drawing.Image stream_image = System.Drawing.Image.FromStream(ms))
+                            {
+                                image = new Bitmap(stream_image);
+                            }
+                        }
+                        catch (Exception er)
+                        {
+                            Console.WriteLine(er.Message, 2);
+                        }
                     }
                     ms.Close();
                     if (image != null)
@@ -290,6 +302,7 @@ namespace panda_music_player
                             }
 
                         }
+                        image.Dispose();
                     }
                 }
                 // The same path is rebuilt even when nothing was saved above, so a cover saved
@@ -319,7 +332,7 @@ namespace panda_music_player
                         if (File.Exists(jpg_lists[0].ToString()))
                         {
                             jpg = jpg_lists[0].ToString();
-                            if (Regex.IsMatch(jpg, ".(jpg|png)", RegexOptions.IgnoreCase))
+                            if (Regex.IsMatch(jpg, ".(jpg|jpeg|png)", RegexOptions.IgnoreCase))
                             {
                                 try
                                 {

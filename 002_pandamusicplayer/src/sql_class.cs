@@ -815,7 +815,7 @@ namespace panda_music_player
                                 // ToString maps a NULL time to "", so NULL leaves time_int at 0.
                                 if (!string.IsNullOrEmpty(reader["time"].ToString()))
                                 {
-                                    time_int = Int32.Parse(reader["time"].ToString());
+                                    time_int = (int)Convert.ToDouble(reader["time"]);
 
 
                                 }
@@ -909,9 +909,9 @@ namespace panda_music_player
                             DateTime dt = DateTime.Now;
                             cmd.CommandText = "update path SET time=@time,date=@date where path=@path";
                             cmd.Parameters.AddWithValue("@time", time_double);
-                            // The date is stored as DateTime.ToString() text in the current
-                            // culture's format; sql_history sorts by this text.
-                            cmd.Parameters.AddWithValue("@date", dt.ToString());
+                            // The date is stored as text, year first and zero-padded, because
+                            // sql_history sorts by this text.
+                            cmd.Parameters.AddWithValue("@date", dt.ToString("yyyy/MM/dd HH:mm:ss"));
                             cmd.Parameters.AddWithValue("@path", path);
                             cmd.ExecuteNonQuery();
                         }
@@ -952,7 +952,7 @@ namespace panda_music_player
                             cmd.CommandText = "update path SET time=@time,count=@count,date=@date where path=@path";
                             cmd.Parameters.AddWithValue("@time", time_double);
                             cmd.Parameters.AddWithValue("@count", count);
-                            cmd.Parameters.AddWithValue("@date", dt.ToString());
+                            cmd.Parameters.AddWithValue("@date", dt.ToString("yyyy/MM/dd HH:mm:ss"));
                             cmd.Parameters.AddWithValue("@path", path);
                             cmd.ExecuteNonQuery();
                         }
