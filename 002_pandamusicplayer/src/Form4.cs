@@ -152,14 +152,11 @@ namespace panda_music_player
                         // cleared instead of decoding empty data.
                         if (ms.Length > 0)
                         {
-                            // The picture is copied, so it stays usable after the stream is
-                            // closed. Data that cannot be decoded leaves objImage null.
+                            // ConvertBytesToImage copies the picture off its stream, so it stays
+                            // usable. Data that cannot be decoded leaves objImage null.
                             try
                             {
-                                using (Image stream_image = System.Drawing.Image.FromStream(ms))
-                                {
-                                    objImage = new Bitmap(stream_image);
-                                }
+                                objImage = ConvertImageData.ConvertBytesToImage(bin);
                             }
                             catch (Exception ex)
                             {

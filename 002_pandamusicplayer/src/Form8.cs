@@ -261,14 +261,11 @@ namespace panda_music_player
                     // Zero-length picture data leaves image null, so nothing is saved.
                     if (ms.Length > 0)
                     {
-                        // The picture is copied, so it stays usable after the stream is closed.
-                        // Data that cannot be decoded leaves image null.
+                        // ConvertBytesToImage copies the picture off its stream, so it stays
+                        // usable. Data that cannot be decoded leaves image null.
                         try
                         {
-                            using (System.Drawing.Image stream_image = System.Drawing.Image.FromStream(ms))
-                            {
-                                image = new Bitmap(stream_image);
-                            }
+                            image = ConvertImageData.ConvertBytesToImage(file.Tag.Pictures[0].Data.Data);
                         }
                         catch (Exception er)
                         {
