@@ -98,19 +98,19 @@ namespace file_touroku
         /// <summary>
         /// 1:リセット 2:最大値 3:現在値
         /// </summary>
-        public void prog(int del1, int del2)
+        public void prog(int value, int mode)
         {
-            if (del2 == 1)
+            if (mode == 1)
             {
                 progressBar1.Value = 0;
             }
-            if (del2 == 2)
+            if (mode == 2)
             {
-                progressBar1.Maximum = del1;
+                progressBar1.Maximum = value;
             }
-            if (del2 == 3)
+            if (mode == 3)
             {
-                progressBar1.Value = Math.Min(del1, progressBar1.Maximum);
+                progressBar1.Value = Math.Min(value, progressBar1.Maximum);
             }
         }
 

@@ -209,9 +209,9 @@ namespace file_touroku
                             {
                                 break;
                             }
-                            List<string> voots_folder_list = new List<string>();
-                            voots_folder_list = folder_get(si);
-                            sql_insert(voots_folder_list);
+                            List<string> folder_lists = new List<string>();
+                            folder_lists = folder_get(si);
+                            sql_insert(folder_lists);
                         }
                 }
                 catch (Exception err)
@@ -566,18 +566,18 @@ namespace file_touroku
             try
             {
                 panda_music_player.reg_chu_st_class reg_chu_st = new panda_music_player.reg_chu_st_class();
-                string sron_min = reg_chu_st.reg_chu_kan(time_st, @"([0-9]+):[0-9]+:[0-9]+", "");
+                string vod_hours = reg_chu_st.reg_chu_kan(time_st, @"([0-9]+):[0-9]+:[0-9]+", "");
                 string vod_mins = reg_chu_st.reg_chu_kan(time_st, @"[0-9]+:([0-9]+):[0-9]+", "");
-                string vode_secs = reg_chu_st.reg_chu_kan(time_st, @"[0-9]+:[0-9]+:([0-9]+)", "");
-                vod_time = int.Parse(sron_min);
-                if (sron_min.Equals("00"))
+                string vod_secs = reg_chu_st.reg_chu_kan(time_st, @"[0-9]+:[0-9]+:([0-9]+)", "");
+                vod_time = int.Parse(vod_hours);
+                if (vod_hours.Equals("00"))
                 {
                     vod_time = 0;
                 }
-                if (Regex.IsMatch(sron_min, @"^0[123456789]$", RegexOptions.IgnoreCase))
+                if (Regex.IsMatch(vod_hours, @"^0[123456789]$", RegexOptions.IgnoreCase))
                 {
-                    sron_min = Regex.Replace(sron_min, @"^0", "");
-                    vod_time = int.Parse(sron_min);
+                    vod_hours = Regex.Replace(vod_hours, @"^0", "");
+                    vod_time = int.Parse(vod_hours);
                 }
                 vod_time = vod_time * 60;
                 vod_time = vod_time * 60;
@@ -594,11 +594,11 @@ namespace file_touroku
                 }
                 vod_min = vod_min * 60;
 
-                if (vode_secs.Equals("00"))
+                if (vod_secs.Equals("00"))
                 {
                     vod_sec = 0;
                 }
-                vod_sec = int.Parse(vode_secs);
+                vod_sec = int.Parse(vod_secs);
             }
             catch (Exception err)
             {
@@ -614,7 +614,7 @@ namespace file_touroku
             album_table.Columns.Add("album_name", typeof(string));
             album_table.Columns.Add("artist_name", typeof(string));
             album_table.Columns.Add("year", typeof(string));
-            album_table.Columns.Add("junle", typeof(string));
+            album_table.Columns.Add("genre", typeof(string));
             album_table.Columns.Add("path", typeof(string));
             Dictionary<string, string> artist_dic = new Dictionary<string, string>();
             List<string> album_array_list = new List<string>();
@@ -623,14 +623,14 @@ namespace file_touroku
             {
                 _Form1.Invoke(new progDelegate(_Form1.prog), 0, 1);
             }
-            string downloadsDbFile = "path.db";
-            if (File.Exists(downloadsDbFile))
+            string path_dbFile = "path.db";
+            if (File.Exists(path_dbFile))
             {
-                using (SQLiteConnection downloadsConn = new SQLiteConnection("Data Source=" + downloadsDbFile))
+                using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + path_dbFile))
                 {
-                    downloadsConn.Open();
-                    using (SQLiteCommand downloadsCommand = new SQLiteCommand(downloadsConn))
-                    using (SQLiteTransaction transaction = downloadsConn.BeginTransaction())
+                    conn.Open();
+                    using (SQLiteCommand command = new SQLiteCommand(conn))
+                    using (SQLiteTransaction transaction = conn.BeginTransaction())
                     {
                         if (_Form1.checkBox3.Checked)
                         {
@@ -640,9 +640,9 @@ namespace file_touroku
                         //ファイルをDB登録
                         foreach (var value in files_Arraylists)
                         {
-                            if (File.Exists(downloadsDbFile) == false)
+                            if (File.Exists(path_dbFile) == false)
                             {
-                                _Form1.Invoke(new del_mes(_Form1.mes1_kansu), downloadsDbFile + "が無いです。", 2);
+                                _Form1.Invoke(new del_mes(_Form1.mes1_kansu), path_dbFile + "が無いです。", 2);
                                 continue;
                             }
                             //中断（登録済みの分は下で確定して接続を切る）
@@ -692,7 +692,7 @@ namespace file_touroku
                                 string id = file_path_type.Replace(@":\", "_").Replace(@"\", "_");
                                 string album_name = "";
                                 string artist_name = "";
-                                string aad1_false = "";
+                                string title_name = "";
                                 string year = "0";
                                 string genre_name = "";
                                 string track_number = "0";
@@ -717,7 +717,7 @@ namespace file_touroku
                                         {
                                             album_name = folder.GetDetailsOf(file, 14);
                                             artist_name = folder.GetDetailsOf(file, 13);
-                                            aad1_false = folder.GetDetailsOf(file, 21);
+                                            title_name = folder.GetDetailsOf(file, 21);
                                             year = folder.GetDetailsOf(file, 15);
                                             genre_name = folder.GetDetailsOf(file, 16);
                                             track_number = folder.GetDetailsOf(file, 26);
@@ -728,7 +728,7 @@ namespace file_touroku
                                         {
                                             album_name = folder.GetDetailsOf(file, 14);
                                             artist_name = folder.GetDetailsOf(file, 13);
-                                            aad1_false = folder.GetDetailsOf(file, 21);
+                                            title_name = folder.GetDetailsOf(file, 21);
                                             year = folder.GetDetailsOf(file, 15);
                                             genre_name = folder.GetDetailsOf(file, 16);
                                             bitrate = folder.GetDetailsOf(file, 28);
@@ -739,7 +739,7 @@ namespace file_touroku
                                         {
                                             album_name = folder.GetDetailsOf(file, 14);
                                             artist_name = folder.GetDetailsOf(file, 13);
-                                            aad1_false = folder.GetDetailsOf(file, 21);
+                                            title_name = folder.GetDetailsOf(file, 21);
                                             year = folder.GetDetailsOf(file, 15);
                                             genre_name = folder.GetDetailsOf(file, 16);
                                             track_number = folder.GetDetailsOf(file, 26);
@@ -751,7 +751,7 @@ namespace file_touroku
                                         //5.X以前
                                         album_name = folder.GetDetailsOf(file, 17);
                                         artist_name = folder.GetDetailsOf(file, 16);
-                                        aad1_false = folder.GetDetailsOf(file, 10);
+                                        title_name = folder.GetDetailsOf(file, 10);
                                         year = folder.GetDetailsOf(file, 18);
                                         genre_name = folder.GetDetailsOf(file, 20);
                                         track_number = folder.GetDetailsOf(file, 19);
@@ -797,10 +797,10 @@ namespace file_touroku
                                 {
                                     track_number = "0";
                                 }
-                                if (aad1_false.Equals("タイトル"))
+                                if (title_name.Equals("タイトル"))
                                 {
-                                    aad1_false = Path.GetFileName(file_path_type);
-                                    aad1_false = Regex.Replace(aad1_false, @".(mp3|flac|ape|ogg|wav|wma|m4a)", "");
+                                    title_name = Path.GetFileName(file_path_type);
+                                    title_name = Regex.Replace(title_name, @".(mp3|flac|ape|ogg|wav|wma|m4a)", "");
                                 }
                                 string path_tmp = "";
                                 if (track_number.Equals("0"))
@@ -817,10 +817,10 @@ namespace file_touroku
                                 }
 
                                 //タイトル
-                                if (String.IsNullOrEmpty(aad1_false))
+                                if (String.IsNullOrEmpty(title_name))
                                 {
-                                    aad1_false = Path.GetFileName(file_path_type);
-                                    aad1_false = Regex.Replace(aad1_false, @".(mp3|flac|ape|ogg|wav|wma|m4a)", "");
+                                    title_name = Path.GetFileName(file_path_type);
+                                    title_name = Regex.Replace(title_name, @".(mp3|flac|ape|ogg|wav|wma|m4a)", "");
                                 }
                                 //アルバム
                                 if (String.IsNullOrEmpty(album_name))
@@ -900,19 +900,19 @@ namespace file_touroku
                                 file_path_type = file_path_type.Replace("'", "''");
                                 album_name = album_name.Replace("'", "''");
                                 artist_name = artist_name.Replace("'", "''");
-                                aad1_false = aad1_false.Replace("'", "''");
+                                title_name = title_name.Replace("'", "''");
                                 genre_name = genre_name.Replace("'", "''");
                                 //SQLite
                                 img_path = img_path.Replace("'", "''");
                                 try
                                 {
-                                    downloadsCommand.CommandText =
+                                    command.CommandText =
                                     "INSERT INTO path(path,time,date,count,title,album,artist,track,genre,year,img,bitrate) VALUES(" +
                                         "'" + file_path_type + "'," +
                                         time_sec + "," +
                                         "'" + update_x.ToString("yyyy/MM/dd HH:mm:ss") + "'," +
                                         "0" + "," +
-                                        "'" + aad1_false + "'," +
+                                        "'" + title_name + "'," +
                                         "'" + album_name + "'," +
                                         "'" + artist_name + "'," +
                                         track_number + "," +
@@ -920,8 +920,8 @@ namespace file_touroku
                                         year + "," +
                                         "'" + img_path + "'," +
                                         bitrate + ")";
-                                    Console.WriteLine(downloadsCommand.CommandText);
-                                    downloadsCommand.ExecuteNonQuery();
+                                    Console.WriteLine(command.CommandText);
+                                    command.ExecuteNonQuery();
                                 }
                                 catch (Exception err)
                                 {
@@ -937,7 +937,7 @@ namespace file_touroku
                                         dr["album_name"] = album_name;
                                         dr["artist_name"] = artist_name;
                                         dr["year"] = year;
-                                        dr["junle"] = genre_name;
+                                        dr["genre"] = genre_name;
                                         string filename = Path.GetFileName(file_path_type);
                                         string rep2 = file_path_type;
                                         rep2 = rep2.Replace(filename, "");
@@ -965,12 +965,12 @@ namespace file_touroku
                         {
                             _Form1.Invoke(new del_mes(_Form1.mes1_kansu), err.Message + err.StackTrace, 2);
                         }
-                        if (downloadsConn != null)
+                        if (conn != null)
                         {
                             try
                             {
                                 // 接続を切る
-                                downloadsConn.Close();
+                                conn.Close();
                             }
                             catch (Exception err)
                             {
@@ -985,17 +985,17 @@ namespace file_touroku
             string album_dbFile = "album.db";
             if (File.Exists(album_dbFile))
             {
-                using (SQLiteConnection downloadsConn = new SQLiteConnection("Data Source=album.db"))
+                using (SQLiteConnection conn = new SQLiteConnection("Data Source=album.db"))
                 {
-                    downloadsConn.Open();
-                    using (SQLiteCommand downloadsCommand = new SQLiteCommand(downloadsConn))
-                    using (SQLiteTransaction transaction = downloadsConn.BeginTransaction())
+                    conn.Open();
+                    using (SQLiteCommand command = new SQLiteCommand(conn))
+                    using (SQLiteTransaction transaction = conn.BeginTransaction())
                     {
                         foreach (var value in album_array_list)
                         {
                             string artist_name = "";
                             string year = "0";
-                            string junle_name = "";
+                            string genre_name = "";
                             string path_page = "";
                             foreach (DataRow rows in album_table.Select("album_name='" + value.Replace("'", "''") + "'"))//抽出
                             {
@@ -1003,7 +1003,7 @@ namespace file_touroku
                                 {
                                     artist_name = rows["artist_name"].ToString();
                                     year = rows["year"].ToString();
-                                    junle_name = rows["junle"].ToString();
+                                    genre_name = rows["genre"].ToString();
                                     path_page = rows["path"].ToString();
                                     break;
                                 }
@@ -1019,15 +1019,15 @@ namespace file_touroku
                             }
                             try
                             {
-                                downloadsCommand.CommandText =
+                                command.CommandText =
                                 "INSERT INTO album(album_name,artist_name,genre,count,year,img) VALUES(" +
                                     "'" + value + "'," +
                                     "'" + artist_name + "'," +
-                                    "'" + junle_name + "'," +
+                                    "'" + genre_name + "'," +
                                     "0" + "," +
                                     year + "," +
                                     "'" + path_page + "')";
-                                downloadsCommand.ExecuteNonQuery();
+                                command.ExecuteNonQuery();
                             }
                             catch (Exception err)
                             {
@@ -1042,12 +1042,12 @@ namespace file_touroku
                         {
                             _Form1.Invoke(new del_mes(_Form1.mes1_kansu), err.Message + err.StackTrace, 2);
                         }
-                        if (downloadsConn != null)
+                        if (conn != null)
                         {
                             try
                             {
                                 // 接続を切る
-                                downloadsConn.Close();
+                                conn.Close();
                             }
                             catch (Exception err)
                             {
@@ -1062,22 +1062,22 @@ namespace file_touroku
             string artist_dbFile = "artist.db";
             if (File.Exists(artist_dbFile))
             {
-                using (SQLiteConnection downloadsConn = new SQLiteConnection("Data Source=artist.db"))
+                using (SQLiteConnection conn = new SQLiteConnection("Data Source=artist.db"))
                 {
-                    downloadsConn.Open();
-                    using (SQLiteCommand downloadsCommand = new SQLiteCommand(downloadsConn))
-                    using (SQLiteTransaction transaction = downloadsConn.BeginTransaction())
+                    conn.Open();
+                    using (SQLiteCommand command = new SQLiteCommand(conn))
+                    using (SQLiteTransaction transaction = conn.BeginTransaction())
                     {
                         foreach (var value in artist_array_list)
                         {
                             string path_page = artist_dic[value].ToString();
                             try
                             {
-                                downloadsCommand.CommandText =
+                                command.CommandText =
                                 "INSERT INTO artist(artist_name,img) VALUES(" +
                                     "'" + value + "'," +
                                     "'" + path_page + "')";
-                                downloadsCommand.ExecuteNonQuery();
+                                command.ExecuteNonQuery();
                             }
                             catch (Exception err)
                             {
@@ -1092,12 +1092,12 @@ namespace file_touroku
                         {
                             _Form1.Invoke(new del_mes(_Form1.mes1_kansu), err.Message + err.StackTrace, 2);
                         }
-                        if (downloadsConn != null)
+                        if (conn != null)
                         {
                             try
                             {
                                 // 接続を切る
-                                downloadsConn.Close();
+                                conn.Close();
                             }
                             catch (Exception err)
                             {
@@ -1481,7 +1481,7 @@ namespace file_touroku
 
         private delegate void del_gif_anime();
 
-        private delegate void progDelegate(int del1, int del2);
+        private delegate void progDelegate(int value, int mode);
 
     }
 }
