@@ -209,8 +209,7 @@ namespace file_touroku
                             {
                                 break;
                             }
-                            List<string> folder_lists = new List<string>();
-                            folder_lists = folder_get(si);
+                            List<string> folder_lists = folder_get(si);
                             sql_insert(folder_lists);
                         }
                 }
@@ -229,13 +228,13 @@ namespace file_touroku
 
                 string str3 = "";
                 if (ts.Hours != 0)
-                    str3 += ((int)ts.Hours).ToString() + "時間" + "";
+                    str3 += ts.Hours + "時間";
                 if (ts.Minutes != 0)
-                    str3 += ((int)ts.Minutes).ToString() + "分" + "";
+                    str3 += ts.Minutes + "分";
                 if (ts.Seconds != 0)
-                    str3 += ((int)ts.Seconds).ToString() + "秒" + "";
+                    str3 += ts.Seconds + "秒";
                 else
-                    str3 += ((int)ts.Milliseconds).ToString() + "ミリ秒" + "";
+                    str3 += ts.Milliseconds + "ミリ秒";
                 _Form1.Invoke(new del_mes(_Form1.mes1_kansu), str3, 2);
 
 
@@ -281,8 +280,7 @@ namespace file_touroku
                 sql_class.sql_list_del();
             }
 
-            List<string> folder_lists = new List<string>();
-            folder_lists = folder_get(folder);
+            List<string> folder_lists = folder_get(folder);
             sql_insert(folder_lists);
             try
             {
@@ -292,13 +290,13 @@ namespace file_touroku
                 TimeSpan ts = sw.Elapsed;
                 string str3 = "";
                 if (ts.Hours != 0)
-                    str3 += ((int)ts.Hours).ToString() + "時間" + "";
+                    str3 += ts.Hours + "時間";
                 if (ts.Minutes != 0)
-                    str3 += ((int)ts.Minutes).ToString() + "分" + "";
+                    str3 += ts.Minutes + "分";
                 if (ts.Seconds != 0)
-                    str3 += ((int)ts.Seconds).ToString() + "秒" + "";
+                    str3 += ts.Seconds + "秒";
                 else
-                    str3 += ((int)ts.Milliseconds).ToString() + "ミリ秒" + "";
+                    str3 += ts.Milliseconds + "ミリ秒";
                 _Form1.Invoke(new del_mes(_Form1.mes1_kansu), str3, 2);
             }
             catch (Exception err)
@@ -387,13 +385,13 @@ namespace file_touroku
                 string str3 = "";
 
                 if (ts.Hours != 0)
-                    str3 += ((int)ts.Hours).ToString() + "時間" + "";
+                    str3 += ts.Hours + "時間";
                 if (ts.Minutes != 0)
-                    str3 += ((int)ts.Minutes).ToString() + "分" + "";
+                    str3 += ts.Minutes + "分";
                 if (ts.Seconds != 0)
-                    str3 += ((int)ts.Seconds).ToString() + "秒" + "";
+                    str3 += ts.Seconds + "秒";
                 else
-                    str3 += ((int)ts.Milliseconds).ToString() + "ミリ秒" + "";
+                    str3 += ts.Milliseconds + "ミリ秒";
                 _Form1.Invoke(new del_mes(_Form1.mes1_kansu), str3, 2);
             }
             catch (Exception err)
@@ -430,8 +428,7 @@ namespace file_touroku
                 if (System.IO.Directory.Exists(path) == true)
                 {
 
-                    List<string> folder_lists_tmp = new List<string>();
-                    folder_lists_tmp = folder_get(path);
+                    List<string> folder_lists_tmp = folder_get(path);
 
                     foreach (var foldertmp in folder_lists_tmp)
                     {
@@ -491,13 +488,13 @@ namespace file_touroku
                 sw.Stop();
                 string str3 = "";
                 if (ts.Hours != 0)
-                    str3 += ((int)ts.Hours).ToString() + "時間" + "";
+                    str3 += ts.Hours + "時間";
                 if (ts.Minutes != 0)
-                    str3 += ((int)ts.Minutes).ToString() + "分" + "";
+                    str3 += ts.Minutes + "分";
                 if (ts.Seconds != 0)
-                    str3 += ((int)ts.Seconds).ToString() + "秒" + "";
+                    str3 += ts.Seconds + "秒";
                 else
-                    str3 += ((int)ts.Milliseconds).ToString() + "ミリ秒" + "";
+                    str3 += ts.Milliseconds + "ミリ秒";
                 _Form1.Invoke(new del_mes(_Form1.mes1_kansu), str3, 2);
             }
             catch (Exception err)
@@ -680,7 +677,6 @@ namespace file_touroku
                                     last_x = File.GetLastWriteTime(file_path_type);
                                     var fileInfos = new System.IO.FileInfo(file_path_type);
                                     file_size = fileInfos.Length;
-                                    file_size.ToString();
                                 }
                                 catch (Exception err)
                                 {
@@ -698,7 +694,6 @@ namespace file_touroku
                                 string track_number = "0";
                                 string bitrate = "0";
                                 string time_all = "";
-                                string path_sonzai_tf = "0";
                                 try
                                 {
                                     string filePath = Path.GetDirectoryName(file_path_type);
@@ -939,9 +934,7 @@ namespace file_touroku
                                         dr["year"] = year;
                                         dr["genre"] = genre_name;
                                         string filename = Path.GetFileName(file_path_type);
-                                        string rep2 = file_path_type;
-                                        rep2 = rep2.Replace(filename, "");
-                                        dr["path"] = rep2;
+                                        dr["path"] = file_path_type.Replace(filename, "");
                                         album_table.Rows.Add(dr);// テーブルに追加
                                     }
                                     catch (Exception err)
@@ -985,7 +978,7 @@ namespace file_touroku
             string album_dbFile = "album.db";
             if (File.Exists(album_dbFile))
             {
-                using (SQLiteConnection conn = new SQLiteConnection("Data Source=album.db"))
+                using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + album_dbFile))
                 {
                     conn.Open();
                     using (SQLiteCommand command = new SQLiteCommand(conn))
@@ -1062,7 +1055,7 @@ namespace file_touroku
             string artist_dbFile = "artist.db";
             if (File.Exists(artist_dbFile))
             {
-                using (SQLiteConnection conn = new SQLiteConnection("Data Source=artist.db"))
+                using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + artist_dbFile))
                 {
                     conn.Open();
                     using (SQLiteCommand command = new SQLiteCommand(conn))
@@ -1205,9 +1198,8 @@ namespace file_touroku
             jpg_lists = new ArrayList();
             if (File.Exists(movie_path) == true)
             {
-                string aa = Path.GetDirectoryName(movie_path);
-                System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(aa);
-                var dir = Directory.GetFiles(aa, "*", SearchOption.AllDirectories);
+                string folder_path = Path.GetDirectoryName(movie_path);
+                var dir = Directory.GetFiles(folder_path, "*", SearchOption.AllDirectories);
                 foreach (var x in dir)
                 {
                     if (Regex.IsMatch(x, @".(jpg|jpeg|png)$", RegexOptions.IgnoreCase))
