@@ -122,7 +122,7 @@ namespace panda_music_player
             table_click_type = 1;
             imageList1.Images.Clear();
             listView1.Items.Clear();
-            ArrayList hitomonai_list = new ArrayList();
+            ArrayList album_name_list = new ArrayList();
             if (File.Exists("album.db"))
             {
                 try
@@ -147,9 +147,9 @@ namespace panda_music_player
                                 string img_path = (string)data_reader["img"];
                                 // Several rows can share an album_name; only the first one makes a
                                 // tile.
-                                if (!hitomonai_list.Contains(album_name))
+                                if (!album_name_list.Contains(album_name))
                                 {
-                                    hitomonai_list.Add(album_name);
+                                    album_name_list.Add(album_name);
                                     System.Drawing.Image img = null;
                                     if (!File.Exists(img_path))
                                     { img_path = "no_image.jpg"; }
@@ -332,9 +332,9 @@ namespace panda_music_player
             if (File.Exists("artist.db"))
             {
                 string artist_keyword = "";
-                // oya_list drops repeated artist names within this page only; the same name can
-                // reappear on the next page.
-                ArrayList oya_list = new ArrayList();
+                // artist_name_list drops repeated artist names within this page only; the same
+                // name can reappear on the next page.
+                ArrayList artist_name_list = new ArrayList();
                 try
                 {
                     using (SQLiteConnection cnn = new SQLiteConnection("Data Source=artist.db"))
@@ -355,9 +355,9 @@ namespace panda_music_player
                                 }
                                 if (!string.IsNullOrEmpty(img_path))
                                 {
-                                    if (File.Exists(img_path) && !string.IsNullOrEmpty(artist_keyword) && !oya_list.Contains(artist_keyword))
+                                    if (File.Exists(img_path) && !string.IsNullOrEmpty(artist_keyword) && !artist_name_list.Contains(artist_keyword))
                                     {
-                                        oya_list.Add(artist_keyword);
+                                        artist_name_list.Add(artist_keyword);
                                         System.Drawing.Image img = null;
                                         if (!File.Exists(img_path))
                                         { img_path = "no_image.jpg"; }
@@ -523,7 +523,7 @@ namespace panda_music_player
         private void year_list_get()
         {
             int su = get_page * list_view_su;
-            ArrayList oyanasi_list = new ArrayList();
+            ArrayList year_list = new ArrayList();
             if (File.Exists("album.db"))
             {
                 try
@@ -533,7 +533,7 @@ namespace panda_music_player
                         cnn.Open();
                         SQLiteCommand sql = cnn.CreateCommand();
                         // LIMIT counts album rows, not years, so a page of 50 rows can yield far
-                        // fewer year tiles. oyanasi_list keeps one tile per year within this page
+                        // fewer year tiles. year_list keeps one tile per year within this page
                         // only.
                         sql.CommandText = "SELECT * FROM album ORDER by year limit " + list_view_su.ToString() + " offset " + su.ToString();
                         using (SQLiteDataReader data_reader = sql.ExecuteReader())
@@ -553,9 +553,9 @@ namespace panda_music_player
                                 }
                                 if (!string.IsNullOrEmpty(img_path))
                                 {
-                                    if (File.Exists(img_path) && !string.IsNullOrEmpty(year) && !oyanasi_list.Contains(year))
+                                    if (File.Exists(img_path) && !string.IsNullOrEmpty(year) && !year_list.Contains(year))
                                     {
-                                        oyanasi_list.Add(year);
+                                        year_list.Add(year);
                                         System.Drawing.Image img = null;
                                         if (!File.Exists(img_path))
                                         { img_path = "no_image.jpg"; }
@@ -1133,11 +1133,11 @@ namespace panda_music_player
             // i already holds a whole number here.
             i = Math.Floor(i);
             label4.Text = i.ToString();
-            double aa = i * list_view_su;
-            aa = Math.Floor(aa);
+            double kensu = i * list_view_su;
+            kensu = Math.Floor(kensu);
             // label3 is overwritten with i × list_view_su, e.g. 2 × 50 = 100, replacing the totals
             // set in the branches above.
-            label3.Text = aa.ToString();
+            label3.Text = kensu.ToString();
             trackBar1.Maximum = (int)i;
             trackBar1.Minimum = 0;
             trackBar1.Value = 0;
@@ -1278,14 +1278,14 @@ namespace panda_music_player
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
-            int aaa;
-            if (!int.TryParse(textBox1.Text, out aaa))
+            int page;
+            if (!int.TryParse(textBox1.Text, out page))
             {
                 return;
             }
             imageList1.Images.Clear();
             listView1.Items.Clear();
-            get_page = aaa;
+            get_page = page;
             if (table_click_type == 0)
             {
                 list_page_get();

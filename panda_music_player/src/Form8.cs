@@ -196,8 +196,8 @@ namespace panda_music_player
                 FolderItem folderItem = folder.ParseName(fname);
 
                 // プロパティ
-                string v1 = "";
-                string v2 = "";
+                string album = "";
+                string artist = "";
 
                 // Windows Vista	6.0
                 // Windows 7	6.1
@@ -207,34 +207,32 @@ namespace panda_music_player
                 {
                     if (os.Version.Minor < 1)
                     {
-                        v1 = folder.GetDetailsOf(folderItem, 14);
-                        v2 = folder.GetDetailsOf(folderItem, 13);
+                        album = folder.GetDetailsOf(folderItem, 14);
+                        artist = folder.GetDetailsOf(folderItem, 13);
                     }
                     if (os.Version.Minor >= 1 && os.Version.Minor < 2)
                     {
-                        v1 = folder.GetDetailsOf(folderItem, 14);
-                        v2 = folder.GetDetailsOf(folderItem, 13);
+                        album = folder.GetDetailsOf(folderItem, 14);
+                        artist = folder.GetDetailsOf(folderItem, 13);
                     }
 
                     if (os.Version.Minor >= 2)
                     {
-                        v1 = folder.GetDetailsOf(folderItem, 14);
-                        v2 = folder.GetDetailsOf(folderItem, 13);
+                        album = folder.GetDetailsOf(folderItem, 14);
+                        artist = folder.GetDetailsOf(folderItem, 13);
                     }
 
                 }
                 if (os.Version.Major < 6)
                 {
-                    v1 = folder.GetDetailsOf(folderItem, 17);
-                    v2 = folder.GetDetailsOf(folderItem, 16);
+                    album = folder.GetDetailsOf(folderItem, 17);
+                    artist = folder.GetDetailsOf(folderItem, 16);
                 }
 
 
 
                 // The window title is the two detail values joined by " - ".
-                string title2 = v1 + " - " + v2;
-
-                this.Text = title2;
+                this.Text = album + " - " + artist;
 
                 string movie_folder = Path.GetDirectoryName(_Form1.current_movie_path);
                 DirectoryInfo thisFolder = new DirectoryInfo(movie_folder);

@@ -167,7 +167,7 @@ namespace panda_music_player
         /// </summary>
         /// <param name="album_name"></param>
         /// <returns></returns>
-        public string alubm_first_movie_path_get(string album_name)
+        public string album_first_movie_path_get(string album_name)
         {
 
             if (string.IsNullOrEmpty(album_name))
@@ -714,23 +714,23 @@ namespace panda_music_player
         {
             ArrayList list = new ArrayList();
 
-            string temp = "";
+            string sort = "";
             // Same db_sort mapping as title_kensaku; other values give no ORDER BY.
             if (db_sort == 1)
             {
-                temp = "ORDER BY year ASC";
+                sort = "ORDER BY year ASC";
             }
             if (db_sort == 2)
             {
-                temp = "ORDER BY year DESC";
+                sort = "ORDER BY year DESC";
             }
             if (db_sort == 3)
             {
-                temp = "ORDER BY time ASC";
+                sort = "ORDER BY time ASC";
             }
             if (db_sort == 4)
             {
-                temp = "ORDER BY time DESC";
+                sort = "ORDER BY time DESC";
             }
 
 
@@ -746,7 +746,7 @@ namespace panda_music_player
                         SQLiteCommand command = conn.CreateCommand();
                         // One parameter is reused for four columns, so a row matching in several
                         // columns still appears once.
-                        string commandest = "SELECT * FROM path where path like @keyword or title like @keyword or album like @keyword or artist like @keyword " + temp;
+                        string commandest = "SELECT * FROM path where path like @keyword or title like @keyword or album like @keyword or artist like @keyword " + sort;
                         command.CommandText = commandest;
                         command.Parameters.AddWithValue("@keyword", "%" + keyword + "%");
                         using (SQLiteDataReader reader = command.ExecuteReader())
@@ -1070,7 +1070,7 @@ namespace panda_music_player
         /// </summary>
         public int album_sql_read(int ROWID)
         {
-            int sql = 0;
+            int album_id = 0;
 
             if (File.Exists("album.db"))
             {
@@ -1087,7 +1087,7 @@ namespace panda_music_player
                             while (reader.Read())
                             {
 
-                                sql = Convert.ToInt32(reader["album_id"]);
+                                album_id = Convert.ToInt32(reader["album_id"]);
 
 
                             }
@@ -1101,7 +1101,7 @@ namespace panda_music_player
                 }
             }
 
-            return sql;
+            return album_id;
         }
 
         /// <summary>
@@ -1110,7 +1110,7 @@ namespace panda_music_player
         /// </summary>
         public string sql_read(int ROWID)
         {
-            string sql = "";
+            string path = "";
 
             if (File.Exists("path.db"))
             {
@@ -1126,7 +1126,7 @@ namespace panda_music_player
                             while (reader.Read())
                             {
 
-                                sql = (string)reader["path"];
+                                path = (string)reader["path"];
 
 
                             }
@@ -1140,7 +1140,7 @@ namespace panda_music_player
                 }
             }
 
-            return sql;
+            return path;
         }
     }
 }
