@@ -31,7 +31,6 @@ namespace panda_music_player
                 // The bytes are copied out before the stream is closed at the end of the using
                 // block.
                 Image_Bytes = imageStream.ToArray();
-                imageStream.Close(); 
             }
 
             return Image_Bytes;
@@ -56,7 +55,6 @@ namespace panda_music_player
                 // the exact pixels.
                 bmp.Save(imageStream, ImageFormat.Jpeg);
                 Image_Bytes = imageStream.ToArray();
-                imageStream.Close(); 
             }
 
             return Image_Bytes;
@@ -81,7 +79,6 @@ namespace panda_music_player
                 // it.
                 bmp.Save(imageStream, bmp.RawFormat);
                 Image_Bytes = imageStream.ToArray();
-                imageStream.Close();
             }
 
             return Image_Bytes;
@@ -100,14 +97,13 @@ namespace panda_music_player
 
 
             Bitmap bmp;
-            using (var imageStream2 = new MemoryStream(Image_Bytes))
+            using (var imageStream = new MemoryStream(Image_Bytes))
             {
                 // 複製してストリームを閉じても使えるようにする
-                using (Bitmap bmp_stream = new Bitmap(imageStream2))
+                using (Bitmap bmp_stream = new Bitmap(imageStream))
                 {
                     bmp = new Bitmap(bmp_stream);
                 }
-                imageStream2.Close(); // ストリームを閉じる
 
             } // ストリームリソースを開放する
 

@@ -411,7 +411,6 @@ namespace panda_music_player
                         // SQLite places NULL track values before all numbers in ascending order.
                         command.CommandText = "SELECT * FROM path where album = @album order by track ASC";
                         command.Parameters.AddWithValue("@album", album_name);
-                        int hyouji = 0;
                         using (SQLiteDataReader reader = command.ExecuteReader())
                         {
                             while (reader.Read())
@@ -421,8 +420,6 @@ namespace panda_music_player
 
                                 value = (string)reader["path"];
                                 list.Add(value);
-
-                                hyouji++;
 
 
 
@@ -620,8 +617,7 @@ namespace panda_music_player
                         // both from the fixed strings above; the keyword stays a parameter. A
                         // select outside 1 to 4 leaves key empty, the statement fails to parse and
                         // the catch returns an empty list.
-                        string commandest = "SELECT * FROM path where " + key + " like @keyword " + sort;
-                        command.CommandText = commandest;
+                        command.CommandText = "SELECT * FROM path where " + key + " like @keyword " + sort;
                         // The keyword is wrapped in % for a substring match, so "love" finds
                         // "Lovers". A % or _ in the keyword acts as a wildcard, and SQLite LIKE
                         // ignores case only for ASCII letters.
@@ -676,8 +672,7 @@ namespace panda_music_player
                     {
                         conn.Open();
                         SQLiteCommand command = conn.CreateCommand();
-                        string commandest = "SELECT * FROM path where year = @year";
-                        command.CommandText = commandest;
+                        command.CommandText = "SELECT * FROM path where year = @year";
                         command.Parameters.AddWithValue("@year", year);
                         using (SQLiteDataReader reader = command.ExecuteReader())
                         {
@@ -746,8 +741,7 @@ namespace panda_music_player
                         SQLiteCommand command = conn.CreateCommand();
                         // One parameter is reused for four columns, so a row matching in several
                         // columns still appears once.
-                        string commandest = "SELECT * FROM path where path like @keyword or title like @keyword or album like @keyword or artist like @keyword " + sort;
-                        command.CommandText = commandest;
+                        command.CommandText = "SELECT * FROM path where path like @keyword or title like @keyword or album like @keyword or artist like @keyword " + sort;
                         command.Parameters.AddWithValue("@keyword", "%" + keyword + "%");
                         using (SQLiteDataReader reader = command.ExecuteReader())
                         {
@@ -810,7 +804,6 @@ namespace panda_music_player
                             while (reader.Read())
                             {
 
-                                string read_path = (string)reader["path"];
 
                                 // ToString maps a NULL time to "", so NULL leaves time_int at 0.
                                 if (!string.IsNullOrEmpty(reader["time"].ToString()))
@@ -934,8 +927,7 @@ namespace panda_music_player
 		 /// </summary>
 		 public void time_update_countup(string path, double time_double)
         {
-            int count = 0;
-            count = count_get(path);
+            int count = count_get(path);
 
             count++;
             try
@@ -980,11 +972,9 @@ namespace panda_music_player
                     using (SQLiteConnection conn = new SQLiteConnection("Data Source=path.db"))
                     {
                         conn.Open();
-                        SQLiteCommand command = conn.CreateCommand();
-                        string commandest = "SELECT Count(*) FROM path";
-                        SQLiteCommand cmd = new SQLiteCommand(commandest, conn);
+                        SQLiteCommand cmd = new SQLiteCommand("SELECT Count(*) FROM path", conn);
                         // Count(*) always yields one row, giving 0 for an empty table.
-                        sql_c = (Int32.Parse(cmd.ExecuteScalar().ToString()));
+                        sql_c = Int32.Parse(cmd.ExecuteScalar().ToString());
                     }
                 }
                 catch (Exception f)
@@ -1008,11 +998,9 @@ namespace panda_music_player
                     using (SQLiteConnection conn = new SQLiteConnection("Data Source=album.db"))
                     {
                         conn.Open();
-                        SQLiteCommand command = conn.CreateCommand();
-                        string commandest = "SELECT Count(*) FROM album";
-                        SQLiteCommand cmd = new SQLiteCommand(commandest, conn);
+                        SQLiteCommand cmd = new SQLiteCommand("SELECT Count(*) FROM album", conn);
                         // Same as sql_count, for album.db.
-                        sql_c = (Int32.Parse(cmd.ExecuteScalar().ToString()));
+                        sql_c = Int32.Parse(cmd.ExecuteScalar().ToString());
                         conn.Close();
                     }
                 }
