@@ -127,7 +127,6 @@ namespace panda_music_player
                 if (System.IO.File.Exists(_Form1.current_movie_path))
                 {
                     string dirPath=Path.GetDirectoryName(_Form1.current_movie_path);
-                    var dir = new DirectoryInfo(dirPath);
                     // AllDirectories also collects images from subfolders. The first path in this
                     // order becomes the fallback cover.
                     foreach (string file in Directory.GetFiles(dirPath, "*", SearchOption.AllDirectories))
@@ -145,12 +144,11 @@ namespace panda_music_player
                     // folder, and only the first embedded picture is used.
                     if (tagfile.Tag.Pictures.Length >= 1)
                     {
-                        var bin = (byte[])(tagfile.Tag.Pictures[0].Data.Data);
-                        MemoryStream ms = new MemoryStream(bin);
+                        var bin = tagfile.Tag.Pictures[0].Data.Data;
 
                         // A zero-length picture leaves objImage null, so the picture box is
                         // cleared instead of decoding empty data.
-                        if (ms.Length > 0)
+                        if (bin.Length > 0)
                         {
                             // ConvertBytesToImage copies the picture off its stream, so it stays
                             // usable. Data that cannot be decoded leaves objImage null.
@@ -160,10 +158,9 @@ namespace panda_music_player
                             }
                             catch (Exception ex)
                             {
-                                Console.WriteLine(ex.Message, 2);
+                                Console.WriteLine(ex.Message);
                             }
                         }
-                        ms.Close();
                         this.pictureBox1.Image = objImage;
                     }
                     else if (jpg_lists != null && jpg_lists.Count > 0 && System.IO.File.Exists(jpg_lists[0].ToString()))
@@ -177,7 +174,7 @@ namespace panda_music_player
                             }
                             catch (Exception ex)
                             {
-                                Console.WriteLine(ex.Message, 2);
+                                Console.WriteLine(ex.Message);
                             }
                         }
                     }
@@ -248,7 +245,7 @@ namespace panda_music_player
                 }
                 catch (Exception ex)
                 {
-                    Console.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace, 2);
+                    Console.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
                 }
 
                 if (System.IO.File.Exists(jpg_path) && Regex.IsMatch(jpg_path, ".(jpg|png)", RegexOptions.IgnoreCase))
@@ -259,7 +256,7 @@ namespace panda_music_player
                     }
                     catch (Exception ex)
                     {
-                        Console.WriteLine(ex.Message, 2);
+                        Console.WriteLine(ex.Message);
                     }
                 }
             }

@@ -13,7 +13,6 @@ namespace panda_music_player
     public partial class Form5 : Form
     {
         Form1 _Form1;
-        ArrayList jpg_lists;
         int list_view_su;
         /// <summary>
         /// 1 closes the window after a track tile is played; set from the config.
@@ -542,7 +541,7 @@ namespace panda_music_player
                             {
                                 // A year that isn't a whole number throws here, and the outer
                                 // catch ends the whole listing at that row.
-                                int year_int = int.Parse((string)data_reader["year"].ToString());
+                                int year_int = int.Parse(data_reader["year"].ToString());
                                 string year = year_int.ToString();
                                 // Each row opens a second connection through year_img_get, so a
                                 // page costs one extra query per row.
@@ -639,7 +638,7 @@ namespace panda_music_player
                 string select_item = "";
                 try
                 {
-                    select_item = listView1.SelectedItems[0].Text.ToString();
+                    select_item = listView1.SelectedItems[0].Text;
                     album_name_track_list_get(select_item);
                 }
                 catch (Exception e2)
@@ -652,7 +651,7 @@ namespace panda_music_player
                 string select_item = "";
                 try
                 {
-                    select_item = listView1.SelectedItems[0].Text.ToString();
+                    select_item = listView1.SelectedItems[0].Text;
                     artist_name_album_list_get(select_item);
                 }
                 catch (Exception e2)
@@ -665,7 +664,7 @@ namespace panda_music_player
                 string select_item = "";
                 try
                 {
-                    select_item = listView1.SelectedItems[0].Text.ToString();
+                    select_item = listView1.SelectedItems[0].Text;
                     year_album_list_get(select_item);
                 }
                 catch (Exception e2)
@@ -1152,17 +1151,14 @@ namespace panda_music_player
         private void read_config_file()
            
         {
-            if (!System.IO.File.Exists("./panda音楽プレイヤー.exe.config")) { Console.WriteLine("panda音楽プレイヤー.exe.configがありません。",2); MessageBox.Show(this, "panda音楽プレイヤー.exe.configがありません。"); return; }
+            if (!System.IO.File.Exists("./panda音楽プレイヤー.exe.config")) { Console.WriteLine("panda音楽プレイヤー.exe.configがありません。"); MessageBox.Show(this, "panda音楽プレイヤー.exe.configがありません。"); return; }
             if (File.Exists("./panda音楽プレイヤー.exe.config"))
             {
                 try
                 {
 
-                    NameValueCollection appSet;
-                    appSet = ConfigurationManager.AppSettings;
-                    bool_to_text btt = new bool_to_text();
-                    string[] ret1 = null;
-                    ret1 = appSet.GetValues("listviewで表示する件数");
+                    NameValueCollection appSet = ConfigurationManager.AppSettings;
+                    string[] ret1 = appSet.GetValues("listviewで表示する件数");
                     // Page size for every LIMIT/OFFSET and for the page count.
                     list_view_su = int.Parse(ret1[0]);
                     ret1 = appSet.GetValues("listviewでサムネイルクリック時に自動でlistviewを閉じる");
@@ -1179,7 +1175,7 @@ namespace panda_music_player
                 catch (Exception e1)
                 {
                     MessageBox.Show(this, "config読み込みのエラー：" + e1.Message);
-                    Console.WriteLine("config読み込みのエラー：" + e1.Message, 2);
+                    Console.WriteLine("config読み込みのエラー：" + e1.Message);
                 }
 
             }
@@ -1234,7 +1230,6 @@ namespace panda_music_player
             // Layout uses fixed offsets from the form size: the list is 120 px shorter and 20 px
             // narrower, and the trackbar is 500 px narrower.
             trackBar1.Width = Width - 500;
-            int h_up = Height;
             listView1.Height = Height - 120;
             listView1.Width = Width - 20;
 
@@ -1266,7 +1261,6 @@ namespace panda_music_player
         private void trackBar1_Scroll(object sender, EventArgs e)
         {
             
-            textBox1.Text = trackBar1.Value.ToString();
             textBox1.Text = trackBar1.Value.ToString();
             get_page = trackBar1.Value;
             // Pages the list that is shown, as the jump button does.
@@ -1431,7 +1425,6 @@ namespace panda_music_player
             // nothing gets deleted.
             _Form1.stp();
 
-            string extension = Path.GetExtension(item);
             if(delete_disable == 0)
             {
                 if(delete_mes == 0)

@@ -54,7 +54,7 @@ namespace panda_music_player
             }
             catch (Exception er)
             {
-                Console.WriteLine(er.Message, 2);
+                Console.WriteLine(er.Message);
             }
             if (File.Exists(jpg))
             {
@@ -78,7 +78,7 @@ namespace panda_music_player
                     }
                     catch (Exception er)
                     {
-                        Console.WriteLine(er.Message, 2);
+                        Console.WriteLine(er.Message);
                     }
 
                 }
@@ -103,7 +103,7 @@ namespace panda_music_player
             }
             catch (Exception er)
             {
-                Console.WriteLine(er.Message, 2);
+                Console.WriteLine(er.Message);
             }
             if (File.Exists(jpg))
             {
@@ -123,7 +123,7 @@ namespace panda_music_player
                     }
                     catch (Exception er)
                     {
-                        Console.WriteLine(er.Message, 2);
+                        Console.WriteLine(er.Message);
                     }
 
                 }
@@ -235,7 +235,6 @@ namespace panda_music_player
                 this.Text = album + " - " + artist;
 
                 string movie_folder = Path.GetDirectoryName(_Form1.current_movie_path);
-                DirectoryInfo thisFolder = new DirectoryInfo(movie_folder);
 
                 // 再帰検索
                 foreach (string path in Directory.GetFiles(movie_folder, "*", System.IO.SearchOption.AllDirectories))
@@ -249,15 +248,13 @@ namespace panda_music_player
 
                 TagLib.File file = TagLib.File.Create(_Form1.current_movie_path);
                 string savejpg_path = "";
-                System.IO.MemoryStream ms = null;
                 System.Drawing.Image image = null;
 
                 // Only the first embedded picture is used.
                 if (file.Tag.Pictures.Length != 0)
                 {
-                    ms = new System.IO.MemoryStream(file.Tag.Pictures[0].Data.Data);
                     // Zero-length picture data leaves image null, so nothing is saved.
-                    if (ms.Length > 0)
+                    if (file.Tag.Pictures[0].Data.Data.Length > 0)
                     {
                         // ConvertBytesToImage copies the picture off its stream, so it stays
                         // usable. Data that cannot be decoded leaves image null.
@@ -267,10 +264,9 @@ namespace panda_music_player
                         }
                         catch (Exception er)
                         {
-                            Console.WriteLine(er.Message, 2);
+                            Console.WriteLine(er.Message);
                         }
                     }
-                    ms.Close();
                     if (image != null)
                     {
                         savejpg_path = Path.GetDirectoryName(_Form1.current_movie_path);
@@ -293,7 +289,7 @@ namespace panda_music_player
                             }
                             catch (Exception er)
                             {
-                                Console.WriteLine(er.Message, 2);
+                                Console.WriteLine(er.Message);
                             }
 
                         }
@@ -343,7 +339,7 @@ namespace panda_music_player
                                 }
                                 catch (Exception er)
                                 {
-                                    Console.WriteLine(er.Message, 2);
+                                    Console.WriteLine(er.Message);
                                 }
 
                             }
