@@ -65,7 +65,7 @@ namespace panda_music_player
                 dynamic Shell = Microsoft.VisualBasic.Interaction.CreateObject("Shell.Application");
                 Shell.Windows();
                 Shell32.Folder objFolder = Shell.NameSpace(path);
-                Shell32.FolderItem File = objFolder.ParseName(name);
+                Shell32.FolderItem folderItem = objFolder.ParseName(name);
                 string Album = "";
 
                 string Artist = "";
@@ -82,44 +82,44 @@ namespace panda_music_player
                 {
                     if (EnvironmentOS.Version.Minor < 1) //VISTA
                     {
-                        Album = objFolder.GetDetailsOf(File, 14);
-                        Artist = objFolder.GetDetailsOf(File, 13);
-                        title = objFolder.GetDetailsOf(File, 21);
-                        year = objFolder.GetDetailsOf(File, 15);
-                        genre = objFolder.GetDetailsOf(File, 16);
-                        trackNo = objFolder.GetDetailsOf(File, 26);
-                        bitrate = objFolder.GetDetailsOf(File, 28);
+                        Album = objFolder.GetDetailsOf(folderItem, 14);
+                        Artist = objFolder.GetDetailsOf(folderItem, 13);
+                        title = objFolder.GetDetailsOf(folderItem, 21);
+                        year = objFolder.GetDetailsOf(folderItem, 15);
+                        genre = objFolder.GetDetailsOf(folderItem, 16);
+                        trackNo = objFolder.GetDetailsOf(folderItem, 26);
+                        bitrate = objFolder.GetDetailsOf(folderItem, 28);
                     }
                     if (EnvironmentOS.Version.Minor >= 1 && EnvironmentOS.Version.Minor < 2)//WIN7
                     {
-                        Album = objFolder.GetDetailsOf(File, 14);
-                        Artist = objFolder.GetDetailsOf(File, 13);
-                        title = objFolder.GetDetailsOf(File, 21);
-                        year = objFolder.GetDetailsOf(File, 15);
-                        genre = objFolder.GetDetailsOf(File, 16);
-                        trackNo = objFolder.GetDetailsOf(File, 26);
-                        bitrate = objFolder.GetDetailsOf(File, 28);
+                        Album = objFolder.GetDetailsOf(folderItem, 14);
+                        Artist = objFolder.GetDetailsOf(folderItem, 13);
+                        title = objFolder.GetDetailsOf(folderItem, 21);
+                        year = objFolder.GetDetailsOf(folderItem, 15);
+                        genre = objFolder.GetDetailsOf(folderItem, 16);
+                        trackNo = objFolder.GetDetailsOf(folderItem, 26);
+                        bitrate = objFolder.GetDetailsOf(folderItem, 28);
                     }
                     if (EnvironmentOS.Version.Minor >= 2)//WIN8
                     {
-                        Album = objFolder.GetDetailsOf(File, 14);
-                        Artist = objFolder.GetDetailsOf(File, 13);
-                        title = objFolder.GetDetailsOf(File, 21);
-                        year = objFolder.GetDetailsOf(File, 15);
-                        genre = objFolder.GetDetailsOf(File, 16);
-                        trackNo = objFolder.GetDetailsOf(File, 26);
-                        bitrate = objFolder.GetDetailsOf(File, 28);
+                        Album = objFolder.GetDetailsOf(folderItem, 14);
+                        Artist = objFolder.GetDetailsOf(folderItem, 13);
+                        title = objFolder.GetDetailsOf(folderItem, 21);
+                        year = objFolder.GetDetailsOf(folderItem, 15);
+                        genre = objFolder.GetDetailsOf(folderItem, 16);
+                        trackNo = objFolder.GetDetailsOf(folderItem, 26);
+                        bitrate = objFolder.GetDetailsOf(folderItem, 28);
                     }
                 }
                 if (EnvironmentOS.Version.Major < 6) //XP
                 {
-                    Album = objFolder.GetDetailsOf(File, 17);
-                    Artist = objFolder.GetDetailsOf(File, 16);
-                    title = objFolder.GetDetailsOf(File, 10);
-                    year = objFolder.GetDetailsOf(File, 18);
-                    genre = objFolder.GetDetailsOf(File, 20);
-                    trackNo = objFolder.GetDetailsOf(File, 19);
-                    bitrate = objFolder.GetDetailsOf(File, 22);
+                    Album = objFolder.GetDetailsOf(folderItem, 17);
+                    Artist = objFolder.GetDetailsOf(folderItem, 16);
+                    title = objFolder.GetDetailsOf(folderItem, 10);
+                    year = objFolder.GetDetailsOf(folderItem, 18);
+                    genre = objFolder.GetDetailsOf(folderItem, 20);
+                    trackNo = objFolder.GetDetailsOf(folderItem, 19);
+                    bitrate = objFolder.GetDetailsOf(folderItem, 22);
                 }
                 jpg_lists = new ArrayList();
                 // The tag, size and date reads need the file to exist. The shell columns above are
