@@ -226,16 +226,16 @@ namespace file_touroku
 
                 TimeSpan ts = sw.Elapsed;
 
-                string str3 = "";
+                string elapsed_mes = "";
                 if (ts.Hours != 0)
-                    str3 += ts.Hours + "時間";
+                    elapsed_mes += ts.Hours + "時間";
                 if (ts.Minutes != 0)
-                    str3 += ts.Minutes + "分";
+                    elapsed_mes += ts.Minutes + "分";
                 if (ts.Seconds != 0)
-                    str3 += ts.Seconds + "秒";
+                    elapsed_mes += ts.Seconds + "秒";
                 else
-                    str3 += ts.Milliseconds + "ミリ秒";
-                _Form1.Invoke(new del_mes(_Form1.mes1_kansu), str3, 2);
+                    elapsed_mes += ts.Milliseconds + "ミリ秒";
+                _Form1.Invoke(new del_mes(_Form1.mes1_kansu), elapsed_mes, 2);
 
 
                 if (_Form1.checkBox5.Checked)
@@ -288,16 +288,16 @@ namespace file_touroku
                 sw.Stop();
 
                 TimeSpan ts = sw.Elapsed;
-                string str3 = "";
+                string elapsed_mes = "";
                 if (ts.Hours != 0)
-                    str3 += ts.Hours + "時間";
+                    elapsed_mes += ts.Hours + "時間";
                 if (ts.Minutes != 0)
-                    str3 += ts.Minutes + "分";
+                    elapsed_mes += ts.Minutes + "分";
                 if (ts.Seconds != 0)
-                    str3 += ts.Seconds + "秒";
+                    elapsed_mes += ts.Seconds + "秒";
                 else
-                    str3 += ts.Milliseconds + "ミリ秒";
-                _Form1.Invoke(new del_mes(_Form1.mes1_kansu), str3, 2);
+                    elapsed_mes += ts.Milliseconds + "ミリ秒";
+                _Form1.Invoke(new del_mes(_Form1.mes1_kansu), elapsed_mes, 2);
             }
             catch (Exception err)
             {
@@ -382,17 +382,17 @@ namespace file_touroku
 
                 TimeSpan ts = sw.Elapsed;
 
-                string str3 = "";
+                string elapsed_mes = "";
 
                 if (ts.Hours != 0)
-                    str3 += ts.Hours + "時間";
+                    elapsed_mes += ts.Hours + "時間";
                 if (ts.Minutes != 0)
-                    str3 += ts.Minutes + "分";
+                    elapsed_mes += ts.Minutes + "分";
                 if (ts.Seconds != 0)
-                    str3 += ts.Seconds + "秒";
+                    elapsed_mes += ts.Seconds + "秒";
                 else
-                    str3 += ts.Milliseconds + "ミリ秒";
-                _Form1.Invoke(new del_mes(_Form1.mes1_kansu), str3, 2);
+                    elapsed_mes += ts.Milliseconds + "ミリ秒";
+                _Form1.Invoke(new del_mes(_Form1.mes1_kansu), elapsed_mes, 2);
             }
             catch (Exception err)
             {
@@ -486,16 +486,16 @@ namespace file_touroku
                 TimeSpan ts = sw.Elapsed;
                 // ストップウォッチを止める
                 sw.Stop();
-                string str3 = "";
+                string elapsed_mes = "";
                 if (ts.Hours != 0)
-                    str3 += ts.Hours + "時間";
+                    elapsed_mes += ts.Hours + "時間";
                 if (ts.Minutes != 0)
-                    str3 += ts.Minutes + "分";
+                    elapsed_mes += ts.Minutes + "分";
                 if (ts.Seconds != 0)
-                    str3 += ts.Seconds + "秒";
+                    elapsed_mes += ts.Seconds + "秒";
                 else
-                    str3 += ts.Milliseconds + "ミリ秒";
-                _Form1.Invoke(new del_mes(_Form1.mes1_kansu), str3, 2);
+                    elapsed_mes += ts.Milliseconds + "ミリ秒";
+                _Form1.Invoke(new del_mes(_Form1.mes1_kansu), elapsed_mes, 2);
             }
             catch (Exception err)
             {

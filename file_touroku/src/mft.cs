@@ -75,13 +75,13 @@ namespace file_touroku
 
             sw.Stop();
             TimeSpan ts = sw.Elapsed;
-            string str3 = "";
+            string elapsed_mes = "";
             if (ts.Hours != 0)
-                str3 += ts.Hours + "時間";
+                elapsed_mes += ts.Hours + "時間";
             if (ts.Minutes != 0)
-                str3 += ts.Minutes + "分";
-            str3 += (ts.Seconds != 0) ? ts.Seconds + "秒" : ts.Milliseconds + "ミリ秒";
-            _Form1.Invoke(new del_mes(_Form1.mes1_kansu), str3, 2);
+                elapsed_mes += ts.Minutes + "分";
+            elapsed_mes += (ts.Seconds != 0) ? ts.Seconds + "秒" : ts.Milliseconds + "ミリ秒";
+            _Form1.Invoke(new del_mes(_Form1.mes1_kansu), elapsed_mes, 2);
             if (_Form1.checkBox5.Checked)
             {
                 _Form1.Invoke(new del_gif_anime(_Form1.gif_anime_stop));
